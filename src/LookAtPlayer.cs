@@ -1,0 +1,23 @@
+using Unity;
+using UnityEngine;
+
+public class LookAtPlayer : MonoBehaviour
+{
+
+    public GameObject player;
+    public Transform objlocation;
+    public Transform target;
+
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        Vector3 k = target.position;
+        k.y = objlocation.position.y;
+        objlocation.LookAt(k);
+    }
+}

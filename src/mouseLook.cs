@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class mouseLook : MonoBehaviour
+{
+    float mouseX;
+    float mouseY;
+
+    public float mouseSensitivity;
+
+    public Transform player;
+
+    float xRotation;
+
+    public Slider sensSlider;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Cursor.lockState = CursorLockMode.Locked;
+
+    }
+
+    private void Awake()
+    {
+        if (!PlayerPrefs.HasKey("sens"))
+        {
+            PlayerPrefs.SetFloat("sens", 500f);
+        }
+        sensSlider.value = PlayerPrefs.GetFloat("sens");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        mouseX = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
+        mouseY = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
+
+        xRotation -= mouseX;
+        xRotation = Mathf.Clamp(xRotation, -90f, 90f);
+
+        transform.localRotation = Quaternion.Euler(xRotation, 0f, 0f);
+        player.Rotate(Vector3.up * mouseY);
+    }
+
+    public void SensChange(float value)
+    {
+        mouseSensitivity = value;
+        PlayerPrefs.SetFloat("sens", value);
+        sensSlider.value = value;
+    }
+}
