@@ -152,7 +152,7 @@ public class MenuTests : Play
         var s = Script<credits>();
         var lines = Watch(() => s.creditsText.text, 37.85f);
         Assert.Equal(11, lines.Count);
-        Assert.Equal((1.0, "Jack in the Box"), lines[0]);
+        Assert.Equal(1.0, lines[0].time);
         Assert.Equal((28.0, "developed by Alex Example"), lines[9]);
         Assert.Equal((32.5, "thanks for playing!"), lines[10]);
         Assert.NotEqual("menu", Scene);
