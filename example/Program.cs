@@ -54,4 +54,3 @@ while (!quit)
     time += Time.deltaTime;
 }
 Console.WriteLine($"[{time,6:F2}s] the game quit.");
-

@@ -58,8 +58,7 @@ namespace UnityEngine
                     Step(routine);
                 }
             }
-            Input.down.Clear();
-            Input.mouseX = Input.mouseY = 0f;
+            Input.EndFrame();
         }
 
         public static void Hold(KeyCode key)
@@ -87,8 +86,7 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Input.held.Clear();
-            Input.down.Clear();
-            Input.mouseX = Input.mouseY = 0f;
+            Input.EndFrame();
             Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
             PlayerPrefs.DeleteAll();
@@ -174,6 +172,13 @@ namespace UnityEngine
             "Mouse Y" => mouseY,
             _ => throw new ArgumentException("Input axis " + axisName + " is not set up"),
         };
+
+        /// <summary>Key presses and mouse motion last one frame.</summary>
+        internal static void EndFrame()
+        {
+            down.Clear();
+            mouseX = mouseY = 0f;
+        }
 
         private static float Pair(KeyCode plus, KeyCode minus) => (GetKey(plus) ? 1f : 0f) - (GetKey(minus) ? 1f : 0f);
     }
