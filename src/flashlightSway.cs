@@ -7,10 +7,10 @@ public class flashlightSway : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-       float mouseY = Input.GetAxisRaw("Mouse X") * swayMultiplier;
+       float mouseX = Input.GetAxisRaw("Mouse X") * swayMultiplier;
 
         Quaternion rotationX = Quaternion.AngleAxis(-Input.GetAxisRaw("Mouse Y") * swayMultiplier, Vector3.left);
-        Quaternion rotationY = Quaternion.AngleAxis(mouseY, Vector3.down);
+        Quaternion rotationY = Quaternion.AngleAxis(mouseX, Vector3.down);
 
         Quaternion target = rotationX * rotationY;
 
