@@ -16,8 +16,8 @@ public class LookAtPlayer : MonoBehaviour
 
     void Update()
     {
-        Vector3 k = target.position;
-        k.y = objlocation.position.y;
-        objlocation.LookAt(k);
+        Vector3 levelTarget = target.position;
+        levelTarget.y = objlocation.position.y;
+        objlocation.LookAt(levelTarget);
     }
 }
