@@ -94,9 +94,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
-        public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 
     public class Behaviour : Component
